@@ -1,0 +1,10 @@
+namespace Torrimex.Navsuite.DataCommon
+{
+    /// <summary>
+    /// The kinds of data that a migrator converts.
+    /// </summary>
+    public enum DataType
+    {
+        LocalDataType
+    }
+}
