@@ -1,4 +1,3 @@
-using System;
 using System.Data;
 
 namespace Torrimex.Navsuite.Data.LocalData
@@ -58,14 +57,6 @@ namespace Torrimex.Navsuite.Data.LocalData
             public settingsRow FindBysetName(string setName)
             {
                 return (settingsRow)Rows.Find(setName);
-            }
-
-            /// <summary>
-            /// Rows of this table are settingsRow.
-            /// </summary>
-            protected override Type GetRowType()
-            {
-                return typeof(settingsRow);
             }
 
             /// <summary>
