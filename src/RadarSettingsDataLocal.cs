@@ -55,9 +55,9 @@ namespace Torrimex.Navsuite.Data.LocalData
             /// <summary>
             /// Adds a row with the given values.
             /// </summary>
-            public void AddSettingRow(string Name, string Value, string DefaultValue, string Mode)
+            public void AddSettingRow(string name, string value, string defaultValue, string mode)
             {
-                Rows.Add(Name, Value, DefaultValue, Mode);
+                Rows.Add(name, value, defaultValue, mode);
             }
         }
 
